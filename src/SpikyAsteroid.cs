@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class SpikyAsteroid : MonoBehaviour {
+
+	public void OnCollisionEnter2D(Collision2D collision)
+	{
+		if (collision.gameObject.name == "SpaceBalthazar")
+		{
+			// A physical collision, not a trigger, kills the ship.
+			collision.gameObject.GetComponent<SpaceBalthazar>().die();
+		}
+	}
+}

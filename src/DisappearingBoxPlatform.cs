@@ -76,9 +76,7 @@ public class DisappearingBoxPlatform : MonoBehaviour {
 		if(respawn) {
 			if(respawnTimer > respawnTime) {
 				GetComponent<SpriteRenderer>().color += new Color(0, 0, 0, disappearSpeed);
-				// Only the EdgeCollider2D is re-enabled here, while the BoxCollider2D turned off
-				// above is not.
-				GetComponent<EdgeCollider2D>().enabled = true;
+				GetComponent<BoxCollider2D>().enabled = true;
 
 				if(GetComponent<SpriteRenderer>().color.a > 0.95) {
 					respawn = false;

@@ -72,7 +72,31 @@ public class GameLoop : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// The mirror of loadGame: writes the respawn point, Dustin, the next house scene and the boss's
+	/// defeat through a LoadGameData, the menu's one when it exists.
+	/// </summary>
 	public void saveGame() {
+		GameObject g = GameObject.Find("LoadGameData");
+		LoadGameData l = g != null ? g.GetComponent<LoadGameData>() : new GameObject("LoadGameData").AddComponent<LoadGameData>();
+		Vector3 p = lastCheckPoint != null ? lastCheckPoint.transform.position : respawnlocation;
+		l.b.bposx = p.x;
+		l.b.bposy = p.y;
+		l.b.bposz = p.z;
+		if(GameObject.Find("Dustin") != null) {
+			Vector3 d = GameObject.Find("Dustin").transform.position;
+			l.b.dx = d.x;
+			l.b.dy = d.y;
+			l.b.dz = d.z;
+			l.b.sceneNum = GameObject.Find("MeetingCollider").GetComponent<HouseDustinMeetingBehaviour>().whichScene;
+		}
+		if(GameObject.Find("LinuxTheFatCat") != null) {
+			l.b.bossDefeated = GameObject.Find("LinuxTheFatCat").GetComponent<CatBoss>().defeated;
+		}
+		l.save();
+		if(g == null) {
+			Destroy(l.gameObject);
+		}
 	}
 
 	public void QuitGame() {
@@ -144,13 +168,11 @@ public class GameLoop : MonoBehaviour {
 	internal void putCameraAboveGround(Camera c)
 	{
 		if(c.transform.position.y < GameObject.Find("GameLoop").GetComponent<GameLoop>().groundLevel) {
-			// Sets y to a literal 8 and x to a literal near 3.17, matching the field defaults but
-			// not following later changes to them.
-			c.transform.position = new Vector3(c.transform.position.x, 8f, c.transform.position.z);
+			c.transform.position = new Vector3(c.transform.position.x, GameObject.Find("GameLoop").GetComponent<GameLoop>().groundLevel, c.transform.position.z);
 		}
 
 		if(c.transform.position.x < GameObject.Find("GameLoop").GetComponent<GameLoop>().leftBarrier) {
-			c.transform.position = new Vector3(3.171595f, c.transform.position.y, c.transform.position.z);
+			c.transform.position = new Vector3(GameObject.Find("GameLoop").GetComponent<GameLoop>().leftBarrier, c.transform.position.y, c.transform.position.z);
 		}
 	}
 }

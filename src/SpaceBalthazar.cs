@@ -35,6 +35,7 @@ public class SpaceBalthazar : Mob {
 		dirVector = new Vector3 (0, 1.0f, 0);
 
 		fi = GameObject.Find ("ForceGauge").GetComponent<ForceIndicator> ();
+		GameObject.Find ("GameLoop").GetComponent<GameLoop> ().m.Add (this);
 	}
 	
 	// Update is called once per frame

@@ -1,0 +1,73 @@
+using UnityEngine;
+
+/// <summary>
+/// On MainCamera: follows objectToFollow smoothly (at once when instant), within the constrain
+/// bounds and above the ground level of the GameLoop.
+/// </summary>
+public class FollowPlayerCamera : MonoBehaviour {
+
+	public GameObject objectToFollow;
+	public bool instant;
+	public float smoothing = 5f;
+	public float constrainXmin = -100000f;
+	public float constrainXmax = 100000f;
+	public float constrainYmin = -100000f;
+	public float constrainYmax = 100000f;
+	float[] startConstrains;
+	float shakeSeverity;
+
+	// Use this for initialization
+	void Start () {
+		startConstrains = new float[] { constrainXmin, constrainXmax, constrainYmin, constrainYmax };
+	}
+
+	// Update is called once per frame
+	void Update () {
+		if(objectToFollow == null) {
+			return;
+		}
+		transform.position = instant ? target() : Vector3.Lerp(transform.position, target(), Mathf.Min(1f, smoothing * Time.deltaTime));
+		if(shakeSeverity > 0) {
+			transform.position += new Vector3(Random.Range(-shakeSeverity, shakeSeverity), Random.Range(-shakeSeverity, shakeSeverity), 0);
+		}
+	}
+
+	/// <summary>
+	/// The followed object's position, clamped to the bounds and kept above ground, at the camera's z.
+	/// </summary>
+	Vector3 target() {
+		Vector3 p = objectToFollow.transform.position;
+		Vector3 old = transform.position;
+		transform.position = new Vector3(Mathf.Clamp(p.x, constrainXmin, constrainXmax), Mathf.Clamp(p.y, constrainYmin, constrainYmax), old.z);
+		GameObject.Find("GameLoop").GetComponent<GameLoop>().putCameraAboveGround(GetComponent<Camera>());
+		Vector3 t = transform.position;
+		transform.position = old;
+		return t;
+	}
+
+	public void teleport() {
+		transform.position = target();
+	}
+
+	public void resetConstrains() {
+		constrainXmin = startConstrains[0];
+		constrainXmax = startConstrains[1];
+		constrainYmin = startConstrains[2];
+		constrainYmax = startConstrains[3];
+	}
+
+	public void shakeIt(float severity) {
+		shakeSeverity = severity;
+	}
+
+	public void stopShaking() {
+		shakeSeverity = 0;
+	}
+
+	/// <summary>
+	/// Height of the view at the given distance from the camera.
+	/// </summary>
+	public float calculateFrustrumHeight(float distance) {
+		return 2f * distance * Mathf.Tan(GetComponent<Camera>().fieldOfView * 0.5f * Mathf.Deg2Rad);
+	}
+}

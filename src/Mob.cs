@@ -16,11 +16,17 @@ public class Mob : MonoBehaviour {
 	}
 
 	public void processEffects() {
-		// Effects may apply new effects while ticking, so a copy is ticked; new ones start next frame.
-		foreach(Effect e in activeEffects.ToArray()) {
-			e.Tick();
+		// Last to first, so effects applied while ticking start next frame, and a line of a
+		// cutscene is not dropped for a box that an earlier line has just opened.
+		for(int i = activeEffects.Count - 1; i >= 0; i--) {
+			if(i < activeEffects.Count) {
+				Effect e = activeEffects[i];
+				e.Tick();
+				if(e.delete) {
+					activeEffects.Remove(e);
+				}
+			}
 		}
-		activeEffects.RemoveAll(e => e.delete);
 	}
 
 	public virtual void die(float dir) {

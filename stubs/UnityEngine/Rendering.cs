@@ -127,7 +127,9 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f;
+		float volume_ = 1f;
+		public float volume { get => volume_; set => volume_ = Mathf.Clamp01(value); }
+		public float pitch = 1f;
 		public bool loop, playOnAwake = true;
 		float started = float.NaN, stopAt;
 		public bool isPlaying => !float.IsNaN(started) && (loop || Time.unscaledTime < stopAt);

@@ -366,6 +366,7 @@ public static class Levels
 		Common<HouseSpecificScript>("SpecificScript", new Vector3(House.Start, Stand, 0), 4.5f, 7f, 1f);
 		Floor(-3, 400, 20);
 		Dog(Obj("Balthazar", House.Start, Stand));
+		Follow(GameObject.Find("Balthazar")); // the House's script links no camera: the editor sets it
 		// Dustin floats faster than Balthazar walks (10 against 4) and his meeting trigger is 1 wide
 		// and updated before him, so when a scene ends he leaves the trigger before the next
 		// physics step and the next scene waits until Balthazar reaches him again.

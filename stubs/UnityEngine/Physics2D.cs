@@ -197,13 +197,13 @@ namespace UnityEngine
 					if (ox < oy)
 					{
 						float s = a.x0 + a.x1 < b.x0 + b.x1 ? -1 : 1;
-						r.transform.position += new Vector3(s * ox, 0, 0);
+						r.transform.position += new Vector3(s * (s < 0 ? a.x1 - b.x0 : b.x1 - a.x0), 0, 0);
 						if (r.velocity.x * s < 0) r.velocity.x = 0;
 					}
 					else
 					{
 						float s = a.y0 + a.y1 < b.y0 + b.y1 ? -1 : 1;
-						r.transform.position += new Vector3(0, s * oy, 0);
+						r.transform.position += new Vector3(0, s * (s < 0 ? a.y1 - b.y0 : b.y1 - a.y0), 0);
 						if (r.velocity.y * s < 0) r.velocity.y = 0;
 					}
 					a = Aabb(c);

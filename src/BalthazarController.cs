@@ -115,8 +115,8 @@ public class BalthazarController : Mob {
 			if(frozen) {
 				r.velocity = new Vector2(0, r.velocity.y);
 			}
-			else if(!frozenControls && !dead) {
-				// Each stuck tick slows him down.
+			else if(!frozenControls && !dead && (grounded || Input.GetAxis("Horizontal") != 0)) {
+				// Each stuck tick slows him down; in the air without input he keeps his momentum.
 				r.velocity = new Vector2(Input.GetAxis("Horizontal") * speed / (1 + tickCount), r.velocity.y);
 			}
 			r.velocity += externalForces;
@@ -246,9 +246,7 @@ public class BalthazarController : Mob {
 		transform.rotation = Quaternion.Euler(0, 0, 0);
 		r.velocity = Vector2.zero;
 		externalForces = Vector2.zero;
-		FollowPlayerCamera f = GameObject.Find("MainCamera").GetComponent<FollowPlayerCamera>();
-		f.enabled = true;
-		f.objectToFollow = gameObject;
+		GameObject.Find("MainCamera").GetComponent<FollowPlayerCamera>().enabled = true;
 	}
 
 	/// <summary>

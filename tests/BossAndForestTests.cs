@@ -143,7 +143,7 @@ public class BossAndForestTests : System.IDisposable
         var b = Play.B;
         Assert.True(b.frozenControls);
         Play.Hold(150);
-        Assert.Equal(Levels.ArrivalMeadow.Portal, b.transform.position.x, 0);
+        Assert.InRange(b.transform.position.x, Levels.ArrivalMeadow.Portal + 2, Levels.ArrivalMeadow.Portal + 6);
         Assert.True(b.grounded);
         Assert.Equal(37, Cam.constrainXmin);
         Assert.Equal(100, Cam.constrainXmax);

@@ -244,8 +244,9 @@ namespace UnityEngine
 					int i = Math.Min(order[oi], order[oj]), j = Math.Max(order[oi], order[oj]);
 					Collider2D a = cols[i], b = cols[j];
 					Rigidbody2D ra = owner[a], rb = owner[b];
-					if (ra == null && rb == null || ra == rb || Ignores(a, b)) continue;
 					bool trig = a.isTrigger || b.isTrigger;
+					// a carried object's own trigger still meets its carrier (the held ball's Down to drop)
+					if (ra == null && rb == null || ra == rb || (trig ? GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer) : Ignores(a, b))) continue;
 					if (!trig && !(ra != null && ra.dynamic || rb != null && rb.dynamic)) continue;
 					Box x = boxes[a], y = boxes[b];
 					float tol = trig ? 0 : Skin;

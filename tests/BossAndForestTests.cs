@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Play;
 
 /// <summary>Jobs 14, 15, 17-21: the boss, the fridge portal and the forest levels.</summary>
 public class BossAndForestTests : System.IDisposable
@@ -13,21 +14,11 @@ public class BossAndForestTests : System.IDisposable
     static CatBoss Boss => Play.Find("LinuxTheFatCat").GetComponent<CatBoss>();
     static string Scene => SceneManager.GetActiveScene().name;
     static float Volume(string name) => Play.Find(name).GetComponent<AudioSource>().volume;
-    static bool Shown(string name) => Play.Find(name).GetComponent<SpriteRenderer>().enabled;
     static float White => Play.Find("WhiteBG").GetComponent<SpriteRenderer>().color.a;
-    static FollowPlayerCamera Cam => Play.Find("MainCamera").GetComponent<FollowPlayerCamera>();
 
     /// <summary>The texts of the enabled UI Text components, as a player reads them.</summary>
     static string Texts() => string.Join("|", Host.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Text>())
         .Where(t => t != null && t.enabled && t.text != "").Select(t => t.text));
-
-    static void Put(float x, float y = Levels.Stand) => Play.B.transform.position = new Vector3(x, y, 0);
-
-    /// <summary>Plays frame by frame until the condition holds (or the frames run out).</summary>
-    static void Until(System.Func<bool> done, int frames, params KeyCode[] keys)
-    {
-        for (int i = 0; i < frames && !done(); i++) Play.Hold(1, keys);
-    }
 
     /// <summary>Throws a toy ball at the boss from its right (away from the thrown cats) once it can be hit, and plays until the ball is gone.</summary>
     static void ThrowBall()

@@ -3,10 +3,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
+using static Play;
 
 public class DeviceTests
 {
-    static void Put(float x, float y) { Play.B.transform.position = new Vector3(x, y, 0); Play.B.r.velocity = Vector2.zero; }
     static GameObject F(string n) => Play.Find(n);
 
     [Fact]

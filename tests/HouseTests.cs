@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Play;
 using H = Levels.House;
 
 public class HouseTests
@@ -17,7 +18,6 @@ public class HouseTests
         public override void onEnd() => calls.Add("end");
     }
 
-    static void Place(float x) => Play.B.transform.position = new Vector3(x, Levels.Stand, 0);
     static Text Thought(string who) => Play.Find("ThoughtBOX" + who)?.GetComponent<Text>();
     static HouseDustinMeetingBehaviour Meeting => Play.Find("MeetingCollider").GetComponent<HouseDustinMeetingBehaviour>();
     static Vector3 DustinPos => Play.Find("Dustin").transform.position;
@@ -54,7 +54,7 @@ public class HouseTests
     public void WalkJumpFallCamera()
     {
         Play.Start("House");
-        Place(12);
+        Put(12);
         var cam = Play.Find("MainCamera").GetComponent<FollowPlayerCamera>();
         cam.constrainXmax = 15;
         Play.Hold(60, KeyCode.RightArrow);
@@ -106,7 +106,7 @@ public class HouseTests
     {
         Play.Start("House");
         File.Delete("balthazar.s");
-        Place(H.Hydrant1);
+        Put(H.Hydrant1);
         Play.Hold(5);
         Assert.True(Play.B.atCheckpoint);
         Play.Hold(1, KeyCode.F);
@@ -119,7 +119,7 @@ public class HouseTests
         File.Delete("balthazar.s");
         // Die at the chocolate: he comes back at the hydrant.
         Play.Hold(60);
-        Place(H.Chocolate - 1.5f);
+        Put(H.Chocolate - 1.5f);
         WalkUntilDead();
         Assert.True(Play.B.dead);
         Play.Hold(90);
@@ -133,7 +133,7 @@ public class HouseTests
         Play.Start("House");
         var retry = Play.Find("RetrySprite").GetComponent<SpriteRenderer>();
         // Hazard: the chocolate block.
-        Place(H.Chocolate - 1.5f);
+        Put(H.Chocolate - 1.5f);
         WalkUntilDead();
         Assert.True(Play.B.dead);
         Assert.True(retry.enabled);
@@ -147,7 +147,7 @@ public class HouseTests
         Assert.False(retry.enabled);
         Assert.Equal(Play.Loop.respawnlocation, Play.B.transform.position);
         // Enemy: the cat attacks him.
-        Place(H.Cat - 2.5f);
+        Put(H.Cat - 2.5f);
         WalkUntilDead();
         Assert.True(Play.B.dead);
         Assert.True(retry.enabled);
@@ -166,7 +166,7 @@ public class HouseTests
         Play.Find("Dustin").transform.position = new Vector3(H.Destinations[1], 1.5f, 0);
         Meeting.whichScene = 2;
         Play.Find("LinuxTheFatCat").GetComponent<CatBoss>().defeated = true;
-        Place(H.Hydrant1);
+        Put(H.Hydrant1);
         Play.Hold(5);
         Play.Hold(1, KeyCode.F);
         Assert.True(File.Exists("balthazar.s"));
@@ -192,7 +192,7 @@ public class HouseTests
     {
         Play.Start("House");
         File.Delete("balthazar.s");
-        Place(12);
+        Put(12);
         var text = Play.Find("QuitText").GetComponent<Text>();
         Assert.False(text.enabled);
         Play.Hold(1, KeyCode.Escape);
@@ -256,7 +256,7 @@ public class HouseTests
     {
         Play.Start("House");
         File.Delete("balthazar.s");
-        Place(H.Hydrant1);
+        Put(H.Hydrant1);
         Play.Hold(5);
         Play.Hold(1, KeyCode.F);
         File.Delete("balthazar.s");
@@ -286,7 +286,7 @@ public class HouseTests
     {
         Play.Start("House");
         Play.Loop.respawnlocation = new Vector3(42, 2, 0);
-        Place(12);
+        Put(12);
         Play.Loop.saveGame();
         try
         {

@@ -7,28 +7,14 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>Jobs 22-30: the late forest levels, space and the designer's tools.</summary>
 public class LateLevelTests
 {
-    static FollowPlayerCamera Cam => Play.Find("MainCamera").GetComponent<FollowPlayerCamera>();
     static SpaceBalthazar SB => Play.Find("SpaceBalthazar").GetComponent<SpaceBalthazar>();
     static Rigidbody2D SBody => Play.Find("SpaceBalthazar").GetComponent<Rigidbody2D>();
-    static bool Shown(string name) => Play.Find(name).GetComponent<SpriteRenderer>().enabled;
     static float FrustumHalf => Cam.calculateFrustrumHeight(10) / 2;
-
-    // Runs frame by frame until the condition holds (at most max frames); false if it never did.
-    static bool Until(Func<bool> cond, int max, params KeyCode[] keys)
-    {
-        for (int i = 0; i < max; i++)
-        {
-            if (cond()) return true;
-            Play.Hold(1, keys);
-        }
-        return cond();
-    }
-
-    static void Put(float x, float y = Levels.Stand) => Play.B.transform.position = new Vector3(x, y, 0);
 
     static void Fly(Vector2 at, Vector2 v)
     {

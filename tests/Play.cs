@@ -26,6 +26,20 @@ static class Play
 
 	public static GameObject Find(string name) => GameObject.Find(name);
 
+	/// <summary>Puts Balthazar there, standing on the floor unless a y is given.</summary>
+	public static void Put(float x, float y = Levels.Stand) => B.transform.position = new Vector3(x, y, 0);
+
+	public static bool Shown(string name) => Find(name).GetComponent<SpriteRenderer>().enabled;
+
+	public static FollowPlayerCamera Cam => Find("MainCamera").GetComponent<FollowPlayerCamera>();
+
+	/// <summary>Plays frame by frame until the condition holds (at most max frames); false if it never did.</summary>
+	public static bool Until(System.Func<bool> cond, int max, params KeyCode[] keys)
+	{
+		for (int i = 0; i < max && !cond(); i++) Hold(1, keys);
+		return cond();
+	}
+
 	public static BalthazarController B => GameObject.Find("Balthazar").GetComponent<BalthazarController>();
 
 	public static GameLoop Loop => GameObject.Find("GameLoop").GetComponent<GameLoop>();

@@ -27,26 +27,27 @@ public class FollowPlayerCamera : MonoBehaviour {
 			return;
 		}
 		transform.position = instant ? target() : Vector3.Lerp(transform.position, target(), Mathf.Min(1f, smoothing * Time.deltaTime));
+		keepAboveGround();
 		if(shakeSeverity > 0) {
 			transform.position += new Vector3(Random.Range(-shakeSeverity, shakeSeverity), Random.Range(-shakeSeverity, shakeSeverity), 0);
 		}
 	}
 
 	/// <summary>
-	/// The followed object's position, clamped to the bounds and kept above ground, at the camera's z.
+	/// The followed object's position, clamped to the bounds, at the camera's z.
 	/// </summary>
 	Vector3 target() {
 		Vector3 p = objectToFollow.transform.position;
-		Vector3 old = transform.position;
-		transform.position = new Vector3(Mathf.Clamp(p.x, constrainXmin, constrainXmax), Mathf.Clamp(p.y, constrainYmin, constrainYmax), old.z);
+		return new Vector3(Mathf.Clamp(p.x, constrainXmin, constrainXmax), Mathf.Clamp(p.y, constrainYmin, constrainYmax), transform.position.z);
+	}
+
+	void keepAboveGround() {
 		GameObject.Find("GameLoop").GetComponent<GameLoop>().putCameraAboveGround(GetComponent<Camera>());
-		Vector3 t = transform.position;
-		transform.position = old;
-		return t;
 	}
 
 	public void teleport() {
 		transform.position = target();
+		keepAboveGround();
 	}
 
 	public void resetConstrains() {

@@ -83,15 +83,17 @@ public class GameLoop : MonoBehaviour {
 		l.b.bposx = p.x;
 		l.b.bposy = p.y;
 		l.b.bposz = p.z;
-		if(GameObject.Find("Dustin") != null) {
-			Vector3 d = GameObject.Find("Dustin").transform.position;
+		GameObject dustin = GameObject.Find("Dustin");
+		if(dustin != null) {
+			Vector3 d = dustin.transform.position;
 			l.b.dx = d.x;
 			l.b.dy = d.y;
 			l.b.dz = d.z;
 			l.b.sceneNum = GameObject.Find("MeetingCollider").GetComponent<HouseDustinMeetingBehaviour>().whichScene;
 		}
-		if(GameObject.Find("LinuxTheFatCat") != null) {
-			l.b.bossDefeated = GameObject.Find("LinuxTheFatCat").GetComponent<CatBoss>().defeated;
+		GameObject boss = GameObject.Find("LinuxTheFatCat");
+		if(boss != null) {
+			l.b.bossDefeated = boss.GetComponent<CatBoss>().defeated;
 		}
 		l.save();
 		if(g == null) {

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 public class HouseDustinMeetingBehaviour : MonoBehaviour {
 
 	BalthazarController b;
+	Dustin d;
 	public int whichScene;
 	public List<Cutscene> scenes;
 	public Cutscene activeScene;
@@ -15,16 +16,16 @@ public class HouseDustinMeetingBehaviour : MonoBehaviour {
 	public bool scenePlaying;
 	public void OnTriggerStay2D(Collider2D collision)
 	{
-		if(collision.gameObject.tag == "Player" && scenePlaying == false)
+		// No scene starts while Dustin floats on to his next destination.
+		if(collision.gameObject.tag == "Player" && scenePlaying == false && d.travelling == false)
 		{
 			// Vertical speed near zero means the player is standing, not jumping through the
 			// trigger.
 			if(Mathf.Abs(collision.gameObject.GetComponent<Rigidbody2D>().velocity.y) <= 0.01f)
 			{
-				scenePlaying = true;
-
 				if(whichScene < scenes.Count)
 				{
+					scenePlaying = true;
 					activeScene = scenes[whichScene];
 					whichScene ++;
 				}
@@ -51,6 +52,7 @@ public class HouseDustinMeetingBehaviour : MonoBehaviour {
 		scenes.Add(new FinalScene());
 
 		b = GameObject.Find ("Balthazar").GetComponent<BalthazarController> ();
+		d = GameObject.Find ("Dustin").GetComponent<Dustin> ();
 	}
 
 	// Update is called once per frame

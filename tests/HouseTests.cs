@@ -99,6 +99,14 @@ public class HouseTests
         Assert.Equal(2, Meeting.whichScene);
         Assert.IsType<MovingPlatformsScene>(Meeting.activeScene);
         Assert.NotNull(Thought("Dustin"));
+        // Standing well inside Dustin as the scene ends (as after a landing on him): the next scene
+        // waits until Dustin has floated on and Balthazar reaches him there.
+        Put(H.Destinations[0]);
+        Play.Hold(30, KeyCode.Space);
+        Play.Hold(150);
+        Assert.Equal(2, Meeting.whichScene);
+        Assert.Null(Thought("Dustin"));
+        Assert.Equal(new Vector3(H.Destinations[1], 1.5f, 0), DustinPos);
     }
 
     [Fact]
@@ -164,7 +172,7 @@ public class HouseTests
         Play.Start("House");
         File.Delete("balthazar.s");
         Play.Find("Dustin").transform.position = new Vector3(H.Destinations[1], 1.5f, 0);
-        Meeting.whichScene = 2;
+        Meeting.whichScene = 13; // past the final scene
         Play.Find("LinuxTheFatCat").GetComponent<CatBoss>().defeated = true;
         Put(H.Hydrant1);
         Play.Hold(5);
@@ -180,9 +188,13 @@ public class HouseTests
             var hp = Play.Find("Hydrant1").transform.position;
             Assert.Equal(hp, Play.B.transform.position);
             Assert.Equal(new Vector3(H.Destinations[1], 1.5f, 0), DustinPos);
-            Assert.Equal(2, Meeting.whichScene);
+            Assert.Equal(13, Meeting.whichScene);
             Assert.Null(Play.Find("LinuxTheFatCat"));
             Assert.Equal("House", SceneManager.GetActiveScene().name);
+            // Standing by Dustin with no scene left plays nothing.
+            Put(H.Destinations[1]);
+            Play.Hold(30);
+            Assert.False(Meeting.scenePlaying);
         }
         finally { File.Delete("balthazar.s"); }
     }

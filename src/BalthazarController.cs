@@ -154,11 +154,24 @@ public class BalthazarController : Mob {
 	}
 
 	public void setSpriteDirection() {
+		SpriteRenderer s = GetComponent<SpriteRenderer>();
+		bool wasFlipped = s.flipX;
 		if(r.velocity.x > 0.01f) {
-			GetComponent<SpriteRenderer>().flipX = false;
+			s.flipX = false;
 		}
 		else if(r.velocity.x < -0.01f) {
-			GetComponent<SpriteRenderer>().flipX = true;
+			s.flipX = true;
+		}
+		// On a turn the ball or stick in his mouth moves to the side he now faces, as on a rope.
+		if(s.flipX != wasFlipped) {
+			Vector3 mouth = new Vector3(s.flipX ? -0.5f : 0.5f, 0.2f, 0);
+			ToyBall ball = GetComponentInChildren<ToyBall>();
+			if(holdingBall && ball != null) {
+				ball.transform.localPosition = mouth;
+			}
+			if(stick != null) {
+				stick.transform.localPosition = mouth;
+			}
 		}
 	}
 

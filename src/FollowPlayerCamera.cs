@@ -14,11 +14,13 @@ public class FollowPlayerCamera : MonoBehaviour {
 	public float constrainYmin = -100000f;
 	public float constrainYmax = 100000f;
 	float[] startConstrains;
+	float startZ;
 	float shakeSeverity;
 
 	// Use this for initialization
 	void Start () {
 		startConstrains = new float[] { constrainXmin, constrainXmax, constrainYmin, constrainYmax };
+		startZ = transform.position.z;
 	}
 
 	// Update is called once per frame
@@ -34,11 +36,12 @@ public class FollowPlayerCamera : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The followed object's position, clamped to the bounds, at the camera's z.
+	/// The followed object's position, clamped to the bounds, at the z the camera started at, so a
+	/// cutscene's zoom is undone.
 	/// </summary>
 	Vector3 target() {
 		Vector3 p = objectToFollow.transform.position;
-		return new Vector3(Mathf.Clamp(p.x, constrainXmin, constrainXmax), Mathf.Clamp(p.y, constrainYmin, constrainYmax), transform.position.z);
+		return new Vector3(Mathf.Clamp(p.x, constrainXmin, constrainXmax), Mathf.Clamp(p.y, constrainYmin, constrainYmax), startZ);
 	}
 
 	void keepAboveGround() {

@@ -21,7 +21,10 @@ public class Mob : MonoBehaviour {
 		for(int i = activeEffects.Count - 1; i >= 0; i--) {
 			if(i < activeEffects.Count) {
 				Effect e = activeEffects[i];
-				e.Tick();
+				// A cancelled effect is dropped without another tick, so it skips its onEnd.
+				if(!e.delete) {
+					e.Tick();
+				}
 				if(e.delete) {
 					activeEffects.Remove(e);
 				}

@@ -9,6 +9,14 @@ public class DeviceTests
 {
     static GameObject F(string n) => Play.Find(n);
 
+    // A spin still running when he bounces again: the bed cancels it, which skips its onEnd.
+    class OldSpin : Effect
+    {
+        public bool ended;
+        public override void onEnd() => ended = true;
+        public override string getID() => "RotationEffect";
+    }
+
     [Fact]
     public void Job08_Platforms()
     {
@@ -33,6 +41,8 @@ public class DeviceTests
         Assert.True(Play.B.transform.position.y < 0.5f);
         // bouncy bed: dropped on it he bounces higher than he fell from, spinning
         Put(Levels.House.Bed, 2);
+        var oldSpin = new OldSpin();
+        Play.B.applyEffect(oldSpin);
         float top = 0; bool spun = false;
         for (int i = 0; i < 50; i++)
         {
@@ -42,6 +52,8 @@ public class DeviceTests
         }
         Assert.True(top > 2.5f, "bounce apex " + top);
         Assert.True(spun);
+        Assert.DoesNotContain(oldSpin, Play.B.activeEffects);
+        Assert.False(oldSpin.ended);
 
         Play.Start("DangerousWoods");
         // box-disappearing platform
@@ -234,8 +246,12 @@ public class DeviceTests
         // walking, he carries it; Down again drops it
         Play.Hold(30, KeyCode.RightArrow);
         Assert.InRange(ball.transform.position.x - Play.B.transform.position.x, 0.4f, 0.5f);
-        Play.Hold(3, KeyCode.DownArrow);
-        Play.Hold(3);
+        // turning, he carries it on his other side, and drops it ahead of him that way
+        Play.Hold(30, KeyCode.LeftArrow);
+        Assert.InRange(ball.transform.position.x - Play.B.transform.position.x, -0.5f, -0.4f);
+        Play.Hold(3, KeyCode.LeftArrow, KeyCode.DownArrow);
+        Play.Hold(20);
+        Assert.True(ball.transform.position.x < Play.B.transform.position.x - 1);
         Assert.False(Play.B.holdingBall);
         Assert.Same(F("Characters").transform, ball.transform.parent);
         Assert.True(ball.GetComponent<CircleCollider2D>().enabled);

@@ -93,6 +93,8 @@ public class HouseTests
         Assert.Equal(new Vector3(H.Destinations[0], 1.5f, 0), DustinPos);
         Assert.False(Play.B.frozen);
         Assert.Equal(1, Meeting.whichScene);
+        // The follow camera has zoomed back out to where it started.
+        Assert.Equal(-10f, Cam.transform.position.z, 1);
         // Walk on to him: the second scene plays once he stands there.
         Play.Hold(130, KeyCode.RightArrow);
         Play.Hold(30);

@@ -17,7 +17,7 @@ public static class Levels
 	{
 		public const float Start = 0, Dustin = 2.5f, Hydrant1 = 6, MovingPlatform = 20, FallingTable = 40, DisappearingPlatform = 46, Rope1 = 60, Rope2 = 80,
 			Vacuum = 100, Bed = 140, Chocolate = 160, Cat = 180, CatWallL = 176, CatWallR = 184, Ball = 192, BallHidingPlace = 196,
-			HelpZone = 202, TutorialArea = 206, Hydrant2 = 220, BossHydrant = 349, BossInitializer = 351, Boss = 360, Door = 367, Fridge = 378;
+			HelpZone = 202, TutorialArea = 206, Hydrant2 = 220, BossBallHidingPlace = 347, BossHydrant = 349, BossInitializer = 351, Boss = 360, Door = 367, Fridge = 378;
 		public const float PlatformY = 1f, RopePivotY = 4f;
 		/// <summary>Dustin's twelve destinations (x; all at y 1.5).</summary>
 		public static readonly float[] Destinations = { 10, 30, 50, 70, 90, 110, 130, 150, 170, 190, 230, 372 };
@@ -27,7 +27,7 @@ public static class Levels
 	public static class TheStickTomb { public const float Back = 0, Forward = 65, HidingPlace = 8, Tomb = 20, Plate = 35, StoneDoor = 40, SecretPlatform = 45; }
 	public static class SequoiaOfDreams { public const float Back = 0, Forward = 65, GreatTree = 25, Sausage = 30, Labyrinth1 = 40, Decoration = 47, Labyrinth2 = 55; }
 	public static class TreeTrunkRush { public const float Back = 0, Forward = 45, Start = 10, TrunkCheckpoint = 23.5f, TrunkCheckpointY = 4.35f, CloudY = 20; }
-	public static class SpaceShipThicket { public const float Back = 0, Telescope = 12, SpaceShip = 25; }
+	public static class SpaceShipThicket { public const float Back = 0, Telescope = 12, SpaceShip = 25, Rocket = 10; }
 	/// <summary>AsteroidBork positions are (x, y) in open space; SpaceBalthazar starts at (0, 0).</summary>
 	public static class AsteroidBork
 	{
@@ -136,7 +136,8 @@ public static class Levels
 	/// <summary>Floor from x0 to x1 with walls of the given height at both ends.</summary>
 	static void Floor(float x0, float x1, float wall = 12, float pit0 = 0, float pit1 = 0)
 	{
-		if (pit1 > pit0) { Ground("Floor", x0, pit0); Ground("PitFloor", pit0, pit1, -1.2f); Ground("Floor2", pit1, x1); }
+		// The pit's floor is a hazard: falling in kills him, so he respawns rather than being trapped.
+		if (pit1 > pit0) { Ground("Floor", x0, pit0); Ground("PitFloor", pit0, pit1, -1.2f).AddComponent<Hazard>(); Ground("Floor2", pit1, x1); }
 		else Ground("Floor", x0, x1);
 		Ground("WallLeft", x0 - 1, x0, wall, wall);
 		Ground("WallRight", x1, x1 + 1, wall, wall);
@@ -187,7 +188,7 @@ public static class Levels
 		Obj("GeneralSounds").AddComponent<AudioSource>();
 		var music = Obj("MusicManager");
 		music.AddComponent<AudioSource>().volume = white > 0 ? 0 : 1;
-		music.AddComponent<AudioFadeScript>().fadeIn = white > 0;
+		music.AddComponent<AudioFadeScript>(); // the House's script fades its music in itself
 		Spr(Obj("WhiteBG"), true, 20, 12, white).sortingOrder = 1000;
 		Spr(Obj("RetrySprite"), false, 4, 2, 0);
 		Spr(Obj("WellDoneSprite"), false, 4, 2, 0);
@@ -350,6 +351,14 @@ public static class Levels
 		return h;
 	}
 
+	static void BallHidingPlace(string name, float x)
+	{
+		var hide = Obj(name, x, 1);
+		Box(hide, 1.5f, 2, true); Spr(hide);
+		Spr(Obj("BallIndicator", 0, 1.5f, hide), true, 0.5f, 0.5f);
+		hide.AddComponent<global::BallHidingPlace>();
+	}
+
 	static GameObject Rope(string name, float x)
 	{
 		var r = Obj(name, x, House.RopePivotY);
@@ -367,9 +376,7 @@ public static class Levels
 		Floor(-3, 400, 20);
 		Dog(Obj("Balthazar", House.Start, Stand));
 		Follow(GameObject.Find("Balthazar")); // the House's script links no camera: the editor sets it
-		// Dustin floats faster than Balthazar walks (10 against 4) and his meeting trigger is 1 wide
-		// and updated before him, so when a scene ends he leaves the trigger before the next
-		// physics step and the next scene waits until Balthazar reaches him again.
+		// Dustin floats faster than Balthazar walks (10 against 4); his meeting trigger is 1 wide.
 		var d = Obj("Dustin", House.Dustin, 1.5f);
 		Spr(d, true, 1, 1.5f);
 		Anim(d, "Idle");
@@ -404,9 +411,10 @@ public static class Levels
 		Rope("ToyRope", House.Rope1);
 		Rope("ToyRope2", House.Rope2);
 
-		var vac = Obj("Vacuum", House.Vacuum, 0.5f);
+		// Lower than the platforms (their undersides are at 0.8), so its patrol passes under them.
+		var vac = Obj("Vacuum", House.Vacuum, 0.35f);
 		Body(vac, 1);
-		Box(vac, 1, 1); Spr(vac);
+		Box(vac, 1, 0.7f); Spr(vac, true, 1, 0.7f);
 		var sc = vac.AddComponent<MovableScare>();
 		sc.smartsDrainRate = 0.03f; sc.speed = 0.5f; sc.xRange = 4; sc.yRange = 2;
 
@@ -426,10 +434,7 @@ public static class Levels
 
 		var ball = Obj("ToyBall", House.Ball, 0.25f);
 		Ball(ball);
-		var hide = Obj("BallHidingPlace", House.BallHidingPlace, 1);
-		Box(hide, 1.5f, 2, true); Spr(hide);
-		Spr(Obj("BallIndicator", 0, 1.5f, hide), true, 0.5f, 0.5f);
-		hide.AddComponent<BallHidingPlace>();
+		BallHidingPlace("BallHidingPlace", House.BallHidingPlace);
 
 		var help = Obj("HelpZone", House.HelpZone, 1);
 		Box(help, 2, 2, true);
@@ -438,7 +443,9 @@ public static class Levels
 		Box(tut, 2, 2, true);
 		tut.AddComponent<TutorialAreas>();
 
-		// The boss arena: the initializer sets the camera to x 348..365.45.
+		// The boss arena: the initializer sets the camera to x 348..365.45. The arena's own ball
+		// hiding place serves the four hits the boss takes.
+		BallHidingPlace("BossBallHidingPlace", House.BossBallHidingPlace);
 		Hydrant("BossFightHydrant", House.BossHydrant, true);
 		var init = Obj("BossFightInitializer", House.BossInitializer, 1.5f);
 		Box(init, 1, 3, true);
@@ -660,7 +667,7 @@ public static class Levels
 		Spr(Obj("BackgroundSky", 20, 10), true, 60, 30);
 		Spr(Obj("SpaceFrisbee", 30, 60));
 		Obj("FrisbeeParticleSystem", 30, 60).AddComponent<ParticleSystem>();
-		Spr(Obj("SpaceRocket", -20, 80));
+		Spr(Obj("SpaceRocket", SpaceShipThicket.Rocket, 80));
 		var tui = Obj("TelescopeUI", 0, 0, GameObject.Find("UICanvas"));
 		foreach (var n in new[] { "TelescopeFrame", "TelescopeStar" })
 		{

@@ -16,15 +16,16 @@ public static class Program
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		string level = args.FirstOrDefault(a => !a.StartsWith("--"));
-		if (level == null || !Levels.Names.Contains(level))
+		bool load = args.Contains("--load");
+		// --load is the menu's "continue", which starts the House.
+		if (level == null || !Levels.Names.Contains(level) || (load && level != "House"))
 		{
-			Console.Error.WriteLine("usage: dotnet run --project example -- LEVEL [--load]\nLEVEL: " + string.Join(", ", Levels.Names));
+			Console.Error.WriteLine("usage: dotnet run --project example -- LEVEL [--load]\nLEVEL: " + string.Join(", ", Levels.Names) + "\n--load (the saved game) goes with House only");
 			return 2;
 		}
 		Host.Reset();
 		Levels.Register();
-		if (args.Contains("--load") && !Load()) return 1;
-		Host.LoadScene(level);
+		if (!StartLevel(level, load)) return 1;
 		Console.WriteLine(Status());
 		string line;
 		while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
@@ -35,6 +36,16 @@ public static class Program
 			Console.WriteLine(error ?? Status());
 		}
 		return 0;
+	}
+
+	/// <summary>Loads the level, after the saved game when load is set; false if that cannot be read.</summary>
+	public static bool StartLevel(string level, bool load)
+	{
+		if (load && !Load()) return false;
+		Host.LoadScene(level);
+		// The menu's object serves the House's start only; saveGame writes through one of its own.
+		if (load) UnityEngine.Object.Destroy(GameObject.Find("LoadGameData"));
+		return true;
 	}
 
 	/// <summary>As the game's menu does: a kept LoadGameData object that has read balthazar.s.</summary>

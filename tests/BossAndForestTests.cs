@@ -39,11 +39,55 @@ public class BossAndForestTests : System.IDisposable
         Play.Hold(2);
     }
 
+    static bool up, down;
+
+    /// <summary>The keys a player holds this frame in the boss fight: he fetches a ball at the arena's
+    /// hiding place (a fresh Up brings it, a fresh Down takes it), carries it to the boss and lets it
+    /// go 2.5 units away; he keeps out of the boss's fall, runs from falling cats and jumps the
+    /// ones on the ground ahead.</summary>
+    static KeyCode[] FightKeys()
+    {
+        var b = Play.B;
+        float x = b.transform.position.x, hide = Levels.House.BossBallHidingPlace, dir = 1;
+        var keys = new System.Collections.Generic.List<KeyCode>();
+        if (!b.holdingBall)
+        {
+            var ball = Play.Find("ToyBall");
+            if (Mathf.Abs(x - hide) > 0.3f) dir = Mathf.Sign(hide - x);
+            else if (ball == null || Mathf.Abs(ball.transform.position.x - hide) > 1) { dir = 0; up = !up; if (up) keys.Add(KeyCode.UpArrow); }
+            else { dir = 0; down = !down; if (down) keys.Add(KeyCode.DownArrow); }
+        }
+        else if (b.fightingBoss && x >= Boss.transform.position.x - 2.5f) keys.Add(KeyCode.DownArrow);
+        float landing = Play.Find("JumpIndicator").transform.position.x, bx = Boss.transform.position.x;
+        if (Shown("JumpIndicator") && x > Mathf.Min(landing, bx) - 2.5f && x < Mathf.Max(landing, bx) + 2.5f)
+            dir = bx > x ? -1 : 1;
+        var cats = Play.Find("BossCats").transform.Cast<Transform>().Select(c => c.position).ToList();
+        var falling = cats.Where(c => Mathf.Abs(c.x - x) < 3 && c.y >= 0.5f).ToList();
+        var near = cats.Where(c => Mathf.Abs(c.x - x) < 2 && c.y < 0.5f).ToList();
+        if (falling.Count > 0) dir = -Mathf.Sign(falling[0].x - x);
+        else if (near.Count > 0 && dir == 0) dir = -Mathf.Sign(near[0].x - x);
+        if (near.Any(c => (c.x - x) * dir > 0) && b.grounded) keys.Add(KeyCode.Space);
+        if (dir != 0) keys.Add(dir > 0 ? KeyCode.RightArrow : KeyCode.LeftArrow);
+        return keys.ToArray();
+    }
+
+    /// <summary>Plays the fight frame by frame until the condition holds (at most max frames).</summary>
+    static bool Fight(System.Func<bool> cond, int max)
+    {
+        for (int i = 0; i < max && !cond(); i++) Play.Hold(1, FightKeys());
+        return cond();
+    }
+
     [Fact]
     public void Job14_Boss()
     {
-        StartBossFight();
-        Assert.True(Play.B.fightingBoss);
+        // From the arena's ball hiding place he takes a ball and walks into the initializer.
+        Play.Start("House");
+        Play.Hold(120); // the House has faded in
+        Put(Levels.House.BossBallHidingPlace);
+        Assert.True(Fight(() => Play.B.fightingBoss, 300));
+        Play.Hold(1);
+        Assert.True(Play.B.holdingBall);
         Assert.Null(Play.Find("BossFightInitializer"));
         Assert.True(Play.B.frozen);
         Assert.Equal("LinuxTheFatCat", Cam.objectToFollow.name);
@@ -55,15 +99,11 @@ public class BossAndForestTests : System.IDisposable
         Assert.True(Volume("BossFightMusic") > 0.9f && Volume("MusicManager") < 0.1f);
         Play.Hold(250);
         Assert.True(Boss.fightInitialized && !Play.B.frozen);
-        Until(() => Boss.catCount > 0, 600);
-        Assert.Equal(2, Play.Find("BossCats").transform.childCount); // thrown cats
-
-        for (int i = 0; i < 3; i++) ThrowBall();
-        Assert.Contains(Boss.activeEffects, e => e.GetType().Name == "CatBossJump");
-        Until(() => !Boss.invincible, 400);
-        Assert.Equal(362, Boss.transform.position.x, 0); // the final jump
-        ThrowBall();
-        Assert.True(Boss.defeated);
+        // Balls from the arena's hiding place, thrown while cats fly and the boss jumps, defeat it
+        // (a death resets the fight).
+        bool threw = false, jumped = false;
+        Assert.True(Fight(() => { threw |= Boss.catCount > 0; jumped |= Shown("JumpIndicator"); return Boss.defeated; }, 60 * 120));
+        Assert.True(threw && jumped);
         Play.Hold(600);
         Assert.True(Play.Find("DoorPiece1").transform.position.x > Levels.House.Door + 5); // shattered
         Assert.False(Play.Find("Door").GetComponent<BoxCollider2D>().enabled);
@@ -111,7 +151,13 @@ public class BossAndForestTests : System.IDisposable
     [Fact]
     public void Job15_FridgePortal()
     {
+        // The House started from a saved game, as the menu's continue does.
         Play.Start("House");
+        Play.Loop.saveGame();
+        Host.Reset();
+        Levels.Register();
+        Assert.True(Program.StartLevel("House", true));
+        Host.RunFrames(1);
         Put(Levels.House.Fridge - 1.5f);
         Play.Hold(5);
         Assert.True(Play.Find("FridgePortal").GetComponent<FridgePortal>().open);
@@ -124,6 +170,11 @@ public class BossAndForestTests : System.IDisposable
         Assert.Contains("Continue to the forest", Texts());
         Assert.True(Play.Find("VictoryButton").GetComponent<Button>().enabled);
         Assert.True(Play.Find("VictoryButton").GetComponent<Image>().enabled);
+        // Its button goes on to the forest, where Balthazar arrives.
+        Play.Find("VictoryButton").GetComponent<Button>().onClick.Invoke();
+        Assert.True(Until(() => Scene == "ArrivalMeadow", 60));
+        Play.Hold(2);
+        Assert.NotNull(Play.Find("Balthazar"));
     }
 
     [Fact]

@@ -72,6 +72,10 @@ public class DeviceTests
         Play.Hold(40);
         for (int i = 1; i <= 3; i++) Assert.False(F("BridgePlank" + i).GetComponent<EdgeCollider2D>().enabled);
         Assert.True(Play.B.transform.position.y < 0);
+        // the pit's floor kills him, and he comes back out of it
+        Assert.True(Until(() => Play.B.dead, 60));
+        Assert.True(Until(() => !Play.B.dead, 180));
+        Assert.Equal(Play.Loop.respawnlocation, Play.B.transform.position);
     }
 
     [Fact]
@@ -262,13 +266,6 @@ public class DeviceTests
     {
         Play.Start("House");
         var help = F("HelpText").GetComponent<Text>();
-        // music fades in, and the fader stops at full volume
-        var fade = F("MusicManager").GetComponent<AudioFadeScript>();
-        Assert.True(fade.fadeIn);
-        Assert.True(F("MusicManager").GetComponent<AudioSource>().volume < 0.1f);
-        Play.Hold(60);
-        Assert.True(F("MusicManager").GetComponent<AudioSource>().volume > 0.99f);
-        Assert.False(fade.fadeIn);
         // help zone shows its text while he is in it
         Put(Levels.House.HelpZone - 2.5f, Levels.Stand);
         Play.Hold(45, KeyCode.RightArrow);

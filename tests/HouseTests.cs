@@ -41,7 +41,9 @@ public class HouseTests
         var pd = new Probe();
         Play.B.applyEffect(pb);
         Play.Find("Dustin").GetComponent<Dustin>().applyEffect(pd);
-        Play.Hold(120);
+        Play.Hold(60);
+        Assert.InRange(music.volume, 0.5f, 0.7f); // 0.01 a frame, from the House's script alone
+        Play.Hold(60);
         Assert.True(white.color.a <= 0f);
         Assert.True(music.volume >= 0.99f);
         // GameLoop ticked both mobs' effects: the timed one ended and was dropped, the other runs on.

@@ -126,6 +126,7 @@ public class LateLevelTests
         Play.Hold(1, KeyCode.RightArrow);
         Assert.Equal("SpaceRocket", Cam.objectToFollow.name);
         Assert.Equal(80, Cam.transform.position.y, 1);
+        Assert.True(Play.Find("SpaceRocket").GetComponent<SpriteRenderer>().isVisible);
         Play.Hold(200);
         Assert.False(stars.isPlaying);
         Play.Hold(1, KeyCode.F);

@@ -136,8 +136,7 @@ public static class Levels
 	/// <summary>Floor from x0 to x1 with walls of the given height at both ends.</summary>
 	static void Floor(float x0, float x1, float wall = 12, float pit0 = 0, float pit1 = 0)
 	{
-		// The pit's floor is a hazard: falling in kills him, so he respawns rather than being trapped.
-		if (pit1 > pit0) { Ground("Floor", x0, pit0); Ground("PitFloor", pit0, pit1, -1.2f).AddComponent<Hazard>(); Ground("Floor2", pit1, x1); }
+		if (pit1 > pit0) { Ground("Floor", x0, pit0); Ground("PitFloor", pit0, pit1, -1.2f); Ground("Floor2", pit1, x1); }
 		else Ground("Floor", x0, x1);
 		Ground("WallLeft", x0 - 1, x0, wall, wall);
 		Ground("WallRight", x1, x1 + 1, wall, wall);
@@ -549,7 +548,7 @@ public static class Levels
 
 	static void BuildDangerousWoods()
 	{
-		Forest<DangerousWoodsScript>("ArrivalMeadow", DangerousWoods.Back, "TheStickTomb", DangerousWoods.Forward, new Vector3(3, Stand, 0), "SpecificScript", 40, 46);
+		Forest<DangerousWoodsScript>("ArrivalMeadow", DangerousWoods.Back, "TheStickTomb", DangerousWoods.Forward, new Vector3(3, Stand, 0), "SpecificScript", 40, 48);
 		TickObj(Obj("Tick", DangerousWoods.Tick1, 0.15f));
 		TickObj(Obj("Tick", DangerousWoods.Tick2, 0.15f));
 		var sh = Obj("PsychodelicShroom", DangerousWoods.Shroom, 0.5f);
@@ -557,7 +556,8 @@ public static class Levels
 		Anim(sh, "Idle", "Explode=Explode", "Respawn=Idle");
 		Child<ParticleSystem>(sh, "PsychodelicCloud");
 		sh.AddComponent<PsychodelicShroom>();
-		// The linked bridge spans a shallow pit (floor 1.2 lower) between x 40 and 46.
+		// The linked bridge spans a shallow pit (floor 1.2 lower) from x 40; the pit goes on to 48,
+		// past the planks (40..46), so one who falls in walks on and jumps out on the far side.
 		var bridge = Obj("LinkedBridge", DangerousWoods.Bridge, 0);
 		Box(bridge, 6, 1, true, 0, 0.5f);
 		bridge.AddComponent<LinkedBridge>();

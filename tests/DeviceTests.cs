@@ -72,10 +72,12 @@ public class DeviceTests
         Play.Hold(40);
         for (int i = 1; i <= 3; i++) Assert.False(F("BridgePlank" + i).GetComponent<EdgeCollider2D>().enabled);
         Assert.True(Play.B.transform.position.y < 0);
-        // the pit's floor kills him, and he comes back out of it
-        Assert.True(Until(() => Play.B.dead, 60));
-        Assert.True(Until(() => !Play.B.dead, 180));
-        Assert.Equal(Play.Loop.respawnlocation, Play.B.transform.position);
+        // in the pit he walks on past the planks and jumps out on the far side
+        Play.Hold(180, KeyCode.RightArrow);
+        Play.Hold(1, KeyCode.RightArrow, KeyCode.Space);
+        Play.Hold(60, KeyCode.RightArrow);
+        Assert.True(Play.B.transform.position.x > 48 && Play.B.grounded);
+        Assert.Equal(Levels.Stand, Play.B.transform.position.y, 1);
     }
 
     [Fact]

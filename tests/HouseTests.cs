@@ -186,8 +186,7 @@ public class HouseTests
         {
             Host.Reset();
             Levels.Register();
-            Assert.True(Program.Load());
-            Host.LoadScene("House");
+            Assert.True(Program.StartLevel("House", true));
             Host.RunFrames(1);
             var hp = Play.Find("Hydrant1").transform.position;
             Assert.Equal(hp, Play.B.transform.position);

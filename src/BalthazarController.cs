@@ -164,15 +164,21 @@ public class BalthazarController : Mob {
 		}
 		// On a turn the ball or stick in his mouth moves to the side he now faces, as on a rope.
 		if(s.flipX != wasFlipped) {
-			Vector3 mouth = new Vector3(s.flipX ? -0.5f : 0.5f, 0.2f, 0);
 			ToyBall ball = GetComponentInChildren<ToyBall>();
 			if(holdingBall && ball != null) {
-				ball.transform.localPosition = mouth;
+				ball.transform.localPosition = mouth();
 			}
 			if(stick != null) {
-				stick.transform.localPosition = mouth;
+				stick.transform.localPosition = mouth();
 			}
 		}
+	}
+
+	/// <summary>
+	/// Where a held ball or stick sits: half a unit out on the side he faces.
+	/// </summary>
+	Vector3 mouth() {
+		return new Vector3(GetComponent<SpriteRenderer>().flipX ? -0.5f : 0.5f, 0.2f, 0);
 	}
 
 	/// <summary>
@@ -209,7 +215,7 @@ public class BalthazarController : Mob {
 		sr.isKinematic = true;
 		sr.gravityScale = 0;
 		s.transform.parent = transform;
-		s.transform.localPosition = new Vector3(GetComponent<SpriteRenderer>().flipX ? -0.5f : 0.5f, 0.2f, 0);
+		s.transform.localPosition = mouth();
 		s.transform.rotation = Quaternion.Euler(0, 0, 0);
 	}
 

@@ -91,10 +91,9 @@ public class GameLoop : MonoBehaviour {
 			l.b.dz = d.z;
 			l.b.sceneNum = GameObject.Find("MeetingCollider").GetComponent<HouseDustinMeetingBehaviour>().whichScene;
 		}
+		// The boss is missing only when loadGame removed it as defeated or in a later level.
 		GameObject boss = GameObject.Find("LinuxTheFatCat");
-		if(boss != null) {
-			l.b.bossDefeated = boss.GetComponent<CatBoss>().defeated;
-		}
+		l.b.bossDefeated = boss == null || boss.GetComponent<CatBoss>().defeated;
 		l.save();
 		if(g == null) {
 			Destroy(l.gameObject);

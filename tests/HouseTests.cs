@@ -198,6 +198,15 @@ public class HouseTests
             Put(H.Destinations[1]);
             Play.Hold(30);
             Assert.False(Meeting.scenePlaying);
+            // A second save, with the boss already removed, keeps the defeat.
+            Play.Hold(1, KeyCode.Escape);
+            Click("QuitYes");
+            Assert.Contains("\"bossDefeated\":true", File.ReadAllText("balthazar.s"));
+            Host.Reset();
+            Levels.Register();
+            Assert.True(Program.StartLevel("House", true));
+            Host.RunFrames(1);
+            Assert.Null(Play.Find("LinuxTheFatCat"));
         }
         finally { File.Delete("balthazar.s"); }
     }

@@ -6,9 +6,20 @@ using UnityEngine;
 public class BallHidingPlace : MonoBehaviour {
 
 	public bool ballSpawned;
+	// A press seen in Update waits for the next physics step, whose trigger callbacks read it.
+	bool upPressed;
+	bool upPressedThisStep;
 
 	public void Update(){
 		moveBall ();
+		if(Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.W) || Input.GetKeyDown(KeyCode.Joystick1Button3)){
+			upPressed = true;
+		}
+	}
+
+	public void FixedUpdate(){
+		upPressedThisStep = upPressed;
+		upPressed = false;
 	}
 
 	void moveBall(){
@@ -22,7 +33,7 @@ public class BallHidingPlace : MonoBehaviour {
 	public void OnTriggerStay2D(Collider2D collision){
 
 		if (collision.gameObject.name == "Balthazar") {
-			if(Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.W) || Input.GetKeyDown(KeyCode.Joystick1Button3)){
+			if(upPressedThisStep){
 				// ballExists looks the ball up by the name "ToyBall", while destroyExistingBall
 				// finds it by the tag "Ball", so the prefab needs both.
 				if (!ballExists()) {

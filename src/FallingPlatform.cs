@@ -112,8 +112,8 @@ public class FallingPlatform : MonoBehaviour {
 
 	public void OnCollisionEnter2D(Collision2D collision)
 	{
-		// Landing on Ground also passes, but checkForSpeed then reads that object's Rigidbody2D
-		// when onlyFallingBalthazar is set.
+		// Landing on Ground also passes; with onlyFallingBalthazar set, checkForSpeed counts a
+		// Ground object without a Rigidbody2D as at rest.
 		if(collision.collider.gameObject.tag == "Player" || collision.collider.gameObject.layer == LayerMask.NameToLayer("Ground")) {
 			if(checkForSpeed(collision.gameObject)) {
 				if(delay > 0f) {
@@ -126,11 +126,12 @@ public class FallingPlatform : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// With onlyFallingBalthazar set, only a body moving down or at rest starts the fall.
+	/// With onlyFallingBalthazar set, only a body moving down or at rest (or without a
+	/// Rigidbody2D) starts the fall.
 	/// </summary>
 	bool checkForSpeed(GameObject b) {
 		if(onlyFallingBalthazar) {
-			if(b.GetComponent<Rigidbody2D>().velocity.y <= 0) {
+			if(b.GetComponent<Rigidbody2D>() == null || b.GetComponent<Rigidbody2D>().velocity.y <= 0) {
 				return true;
 			}
 			else

@@ -29,14 +29,13 @@ public class SmartsObject : MonoBehaviour
         if(Mathf.Abs(playerpos.z-this.transform.position.z) > zRange){
             return false;
         }
-        // The first Ground hit decides the outcome: tagged TransparentToScares lets the scare
-        // through, any other Ground blocks it.
+        // Ground tagged TransparentToScares lets the scare through; any other Ground on the way
+        // blocks it.
         foreach(RaycastHit2D h in Physics2D.RaycastAll(this.transform.position, playerpos-this.transform.position, Mathf.Sqrt((playerpos-this.transform.position).sqrMagnitude))){
             if(h.collider.gameObject.layer == LayerMask.NameToLayer("Ground")){ 
                 if(h.collider.gameObject.tag != "TransparentToScares"){
                     return false;
                 }
-                return true;
             }
         }
         return true;

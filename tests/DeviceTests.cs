@@ -34,6 +34,19 @@ public class DeviceTests
         Assert.Equal(Levels.House.PlatformY, F("FallingTable").transform.position.y, 3);
         Play.Hold(40);
         Assert.True(F("FallingTable").transform.position.y < 0.5f);
+        // set to fall for a falling Balthazar only and onto the floor, it lands there cleanly
+        // (the floor has no Rigidbody2D)
+        var table = F("FallingTable").GetComponent<FallingPlatform>();
+        Assert.True(Until(() => F("FallingTable").GetComponent<Rigidbody2D>().isKinematic, 200));
+        table.onlyFallingBalthazar = table.collidesWithGround = true;
+        Put(Levels.House.FallingTable, Levels.House.PlatformY + 0.4f);
+        var log = new System.IO.StringWriter();
+        var stdout = System.Console.Out;
+        System.Console.SetOut(log);
+        try { Play.Hold(90); }
+        finally { System.Console.SetOut(stdout); }
+        Assert.Equal(0.1f, F("FallingTable").transform.position.y, 1);
+        Assert.DoesNotContain("Exception", log.ToString());
         // disappearing platform fades, turns its edge off and lets him down
         Put(Levels.House.DisappearingPlatform, Levels.House.PlatformY + 0.4f);
         Play.Hold(40);
@@ -150,6 +163,19 @@ public class DeviceTests
         Play.Hold(150);
         Assert.Equal(Play.B.maxSmarts, Play.B.smarts, 2);
         Assert.Equal(1, tex.GetPixel(w - 1, 0).a, 3);
+        // a wall behind a piece that lets scares through still blocks the vacuum
+        float vacuum = F("Vacuum").transform.position.x;
+        foreach (var (name, x) in new[] { ("Glass", vacuum - 0.8f), ("Wall", vacuum - 1.2f) })
+        {
+            var piece = new GameObject(name);
+            piece.layer = LayerMask.NameToLayer("Ground");
+            piece.transform.position = new Vector3(x, 0.4f, 0);
+            piece.AddComponent<BoxCollider2D>().size = new Vector2(0.1f, 0.8f);
+        }
+        F("Glass").tag = "TransparentToScares";
+        Put(vacuum - 2, Levels.Stand);
+        Play.Hold(60);
+        Assert.Equal(Play.B.maxSmarts, Play.B.smarts, 2);
         // the loose ball excites him and drains too
         Put(Levels.House.Ball - 2, Levels.Stand);
         Play.Hold(30);
@@ -235,6 +261,8 @@ public class DeviceTests
         // Up at the hiding place brings a new ball there (the old one goes)
         Put(Levels.House.BallHidingPlace, Levels.Stand);
         Play.Hold(3);
+        // pressed on a frame with no physics step (60 frames a second, 50 steps: every sixth frame)
+        Until(() => Time.frameCount % 6 == 0, 6);
         Play.Hold(3, KeyCode.UpArrow);
         Play.Hold(3);
         var ball = F("ToyBall");

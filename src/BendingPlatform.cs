@@ -9,16 +9,14 @@ public class BendingPlatform : MonoBehaviour {
 	public Vector3 originalPos;
 
 	public void OnTriggerExit2D(Collider2D collision) {
-		// The && binds tighter than ||, so the shifted check only applies to the Enemies layer
-		// test.
-		if(collision.gameObject.name == "Balthazar" || collision.gameObject.layer == LayerMask.NameToLayer("Enemies") && shifted == true) {
+		if((collision.gameObject.name == "Balthazar" || collision.gameObject.layer == LayerMask.NameToLayer("Enemies")) && shifted == true) {
 			transform.position = originalPos;
 			shifted = false;
 		}
 	}
 
 	public void OnTriggerEnter2D(Collider2D collision) {
-		if(collision.gameObject.name == "Balthazar" || collision.gameObject.layer == LayerMask.NameToLayer("Enemies") && shifted == false) {
+		if((collision.gameObject.name == "Balthazar" || collision.gameObject.layer == LayerMask.NameToLayer("Enemies")) && shifted == false) {
 				
 			// Only a body above the platform's pivot counts as standing on it.
 			if(collision.gameObject.transform.position.y > this.transform.position.y) {

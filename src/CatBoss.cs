@@ -174,11 +174,11 @@ public class CatBoss : Enemy
         // This is read before health goes down, so a hit at full health gives 0 and the following
         // hits give 0.2 and 0.4 off the reaction time.
         lostHealthParam = (this.originalHealth - health) * 0.2f;
-        // The heart is chosen from health before it is decremented. With 3 health a hit leaves
-        // every heart unchanged, and LifeHeart3 only changes on a hit taken at 0.
-        if (health == 2) GameObject.Find("LifeHeart1").GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Enemies/CatBoss/catboss_nolife");
-        if (health == 1) GameObject.Find("LifeHeart2").GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Enemies/CatBoss/catboss_nolife");
-        if (health == 0) GameObject.Find("LifeHeart3").GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Enemies/CatBoss/catboss_nolife");
+        // The heart is chosen from health before it is decremented, so each hit empties one heart
+        // and the hearts left match the health left.
+        if (health == 3) GameObject.Find("LifeHeart1").GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Enemies/CatBoss/catboss_nolife");
+        if (health == 2) GameObject.Find("LifeHeart2").GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Enemies/CatBoss/catboss_nolife");
+        if (health == 1) GameObject.Find("LifeHeart3").GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Enemies/CatBoss/catboss_nolife");
 
         if (health > 1)
         {

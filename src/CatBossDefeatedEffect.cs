@@ -49,7 +49,7 @@ public class CatBossDefeatedEffect : Effect
 		base.onEnd();
 		GameObject.Find ("MainCamera").GetComponent<FollowPlayerCamera> ().objectToFollow = GameObject.Find ("Balthazar");
 		// Time scale must be restored here or the rest of the game stays slowed down.
-		Time.timeScale = 1.0f;
+		Time.timeScale = GameObject.Find ("GameLoop").GetComponent<GameLoop> ().timescale;
 		GameObject.Find ("Balthazar").GetComponent<BalthazarController> ().frozen = false;
 		GameObject.Find ("Door").GetComponent<BoxCollider2D> ().enabled = false;
 		GameObject.Find ("BossFightMusic").GetComponent<AudioFadeScript> ().fadeOut = true;

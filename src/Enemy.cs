@@ -307,10 +307,7 @@ public class Enemy : Mob
             GetComponent<SpriteRenderer>().flipX = false;
             foreach (Transform child in transform)
             {
-                if (child.gameObject.name == "AttackCollider")
-                {
-                    child.localScale = new Vector3(1f, 1f, 1f);
-                }
+                child.localScale = new Vector3(1f, 1f, 1f);
             }
 
 

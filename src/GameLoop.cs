@@ -111,7 +111,7 @@ public class GameLoop : MonoBehaviour {
 		GameObject.Find("QuitNo").GetComponent<Image>().enabled = false;
 		GameObject.Find("QuitNo").GetComponent<Button>().enabled = false;
 		GameObject.Find("QuitText").GetComponent<Text>().enabled = false;
-		Time.timeScale = 1f;
+		Time.timeScale = timescale;
 		quitMenuEnabled = false;
 		Cursor.visible = false;
 		

@@ -20,9 +20,13 @@ public class LoadGameData : MonoBehaviour {
                                    FileAccess.Read,
                                    FileShare.Read);
 		StreamReader r = new StreamReader(s);
-	    // The loaded object replaces the one created in Awake.
-	    b = JsonUtility.FromJson<BalthazarData>(r.ReadToEnd());
-        r.Close();
+	    // The loaded object replaces the one created in Awake; the file is closed even when
+	    // its contents do not parse.
+	    try {
+	        b = JsonUtility.FromJson<BalthazarData>(r.ReadToEnd());
+	    } finally {
+	        r.Close();
+	    }
     }
 
     public void save() {

@@ -78,12 +78,12 @@ public class PressurePlate : MonoBehaviour
         {
             if (getsback)
             {
-                // When the plate springs back, the collider shrinks toward the pressed values.
+                // When the plate springs back, the collider grows back toward the raised values.
                 Vector2 newsize = GetComponent<BoxCollider2D>().size;
                 Vector2 newoffset = GetComponent<BoxCollider2D>().offset;
 
-                newsize.y = Mathf.MoveTowards(newsize.y, minheight, speed);
-                newoffset.y = Mathf.MoveTowards(newoffset.y, minoffset, speed);
+                newsize.y = Mathf.MoveTowards(newsize.y, maxheight, speed);
+                newoffset.y = Mathf.MoveTowards(newoffset.y, maxoffset, speed);
                 GetComponent<BoxCollider2D>().size = newsize;
                 GetComponent<BoxCollider2D>().offset = newoffset;
             }

@@ -6,8 +6,9 @@ public class SpikyAsteroid : MonoBehaviour {
 	{
 		if (collision.gameObject.name == "SpaceBalthazar")
 		{
-			// A physical collision, not a trigger, kills the ship.
-			collision.gameObject.GetComponent<SpaceBalthazar>().die();
+			// A physical collision, not a trigger, kills the ship, once until it respawns.
+			if (!collision.gameObject.GetComponent<SpaceBalthazar>().dead)
+				collision.gameObject.GetComponent<SpaceBalthazar>().die();
 		}
 	}
 }

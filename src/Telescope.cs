@@ -44,6 +44,7 @@ public class Telescope : MonoBehaviour {
 	void lookAtFrisbee(){
 		lookingAtFrisbee = true;
 		b.frozen = true;
+		sceneNumber = FRISBEE;
 		c.objectToFollow = GameObject.Find ("SpaceFrisbee");
 		// firstTime becomes true after the first look, so the star effect plays only once.
 		if(!firstTime){

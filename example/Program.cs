@@ -54,7 +54,7 @@ public static class Program
 		var g = new GameObject("LoadGameData");
 		var l = g.AddComponent<LoadGameData>();
 		try { l.load(); }
-		catch (IOException e) { Console.Error.WriteLine("cannot load balthazar.s: " + e.Message); return false; }
+		catch (Exception e) when (e is IOException || e is ArgumentException) { Console.Error.WriteLine("cannot load balthazar.s: " + e.Message); return false; }
 		UnityEngine.Object.DontDestroyOnLoad(g);
 		return true;
 	}

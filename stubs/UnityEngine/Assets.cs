@@ -89,6 +89,11 @@ namespace UnityEngine
 			TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { ti => { if (ti.Kind == JsonTypeInfoKind.Object) foreach (var p in ti.Properties.Where(p => !(p.AttributeProvider is FieldInfo)).ToList()) ti.Properties.Remove(p); } } }
 		};
 		public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), options);
-		public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
+		/// <summary>Throws ArgumentException on text that is not JSON, as Unity's does.</summary>
+		public static T FromJson<T>(string json)
+		{
+			try { return JsonSerializer.Deserialize<T>(json, options); }
+			catch (JsonException e) { throw new ArgumentException("JSON parse error: " + e.Message, e); }
+		}
 	}
 }

@@ -40,13 +40,9 @@ public class DeviceTests
         Assert.True(Until(() => F("FallingTable").GetComponent<Rigidbody2D>().isKinematic, 200));
         table.onlyFallingBalthazar = table.collidesWithGround = true;
         Put(Levels.House.FallingTable, Levels.House.PlatformY + 0.4f);
-        var log = new System.IO.StringWriter();
-        var stdout = System.Console.Out;
-        System.Console.SetOut(log);
-        try { Play.Hold(90); }
-        finally { System.Console.SetOut(stdout); }
+        string log = HoldLogged(90);
         Assert.Equal(0.1f, F("FallingTable").transform.position.y, 1);
-        Assert.DoesNotContain("Exception", log.ToString());
+        Assert.DoesNotContain("Exception", log);
         // disappearing platform fades, turns its edge off and lets him down
         Put(Levels.House.DisappearingPlatform, Levels.House.PlatformY + 0.4f);
         Play.Hold(40);
@@ -302,13 +298,9 @@ public class DeviceTests
         Assert.True(help.enabled);
         Assert.StartsWith("Press Up", help.text);
         // walking on, he leaves it (text off) and enters the tutorial area, which logs its name
-        var log = new System.IO.StringWriter();
-        var stdout = System.Console.Out;
-        System.Console.SetOut(log);
-        try { Play.Hold(60, KeyCode.RightArrow); }
-        finally { System.Console.SetOut(stdout); }
+        string log = HoldLogged(60, KeyCode.RightArrow);
         Assert.False(help.enabled);
-        Assert.Contains("TutorialArea", log.ToString());
+        Assert.Contains("TutorialArea", log);
 
         Play.Start("ArrivalMeadow");
         var top = F("Top").GetComponent<SpriteRenderer>();

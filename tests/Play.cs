@@ -24,6 +24,17 @@ static class Play
 		Host.RunFrames(frames);
 	}
 
+	/// <summary>Holds the keys for that many frames; returns what the frames wrote to the console.</summary>
+	public static string HoldLogged(int frames, params KeyCode[] keys)
+	{
+		var log = new System.IO.StringWriter();
+		var stdout = System.Console.Out;
+		System.Console.SetOut(log);
+		try { Hold(frames, keys); }
+		finally { System.Console.SetOut(stdout); }
+		return log.ToString();
+	}
+
 	public static GameObject Find(string name) => GameObject.Find(name);
 
 	/// <summary>Puts Balthazar there, standing on the floor unless a y is given.</summary>

@@ -63,7 +63,7 @@ public class ArrivalMeadowScript : ForestSpecificScript{
     public override void createBalthazar()
     {
 		Debug.Log("aa");
-        b = (GameObject) GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Characters/Balthazar"));
+        b = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Characters/Balthazar"));
         b.name = "Balthazar";
         b.GetComponent<BalthazarController>().applyEffect(new FreezeEffect(0.1f, true));
         Color c = b.GetComponent<SpriteRenderer>().color;

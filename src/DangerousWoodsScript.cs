@@ -13,7 +13,7 @@ public class DangerousWoodsScript : ForestSpecificScript
     {
 		// The base createBalthazar is empty, so a new hero is always instantiated here.
 		base.createBalthazar ();
-        b = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Characters/Balthazar"));
+        b = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Characters/Balthazar"));
         b.name = "Balthazar";
 		Color c = b.GetComponent<SpriteRenderer>().color;
 		c.a = 1f;

@@ -13,7 +13,7 @@ public class FuelCanister : MonoBehaviour
 	public Vector3 destination = new Vector3(-600, 230, 0);
 
 	private bool moveCanister = false;
-	private object fuelAmount = 5.0f;
+	private float fuelAmount = 5.0f;
 	public void OnTriggerEnter2D(Collider2D collision)
 	{
 		if (collision.gameObject.name == "SpaceBalthazar")

@@ -28,7 +28,7 @@ public class LevelSpecificScript : MonoBehaviour {
 		FollowPlayerCamera f = GameObject.Find("MainCamera").GetComponent<FollowPlayerCamera>();
 		f.objectToFollow = bc.gameObject;
 		// Registers the player so GameLoop processes its effects each frame.
-		gl.m.Add((Mob) bc);
+		gl.m.Add(bc);
 	}
 
 	public virtual void onRespawn() {

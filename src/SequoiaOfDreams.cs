@@ -6,7 +6,7 @@ public class SequoiaOfDreams : ForestSpecificScript
 	
 	public override void createBalthazar ()
 	{
-		b = (GameObject)GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Characters/Balthazar"));
+		b = GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Characters/Balthazar"));
 		b.name = "Balthazar";
 		b.transform.position = startpos;
 		// Adding one to alpha makes the sprite fully opaque whatever its prefab alpha, because

@@ -6,7 +6,7 @@ public class SpaceShipThicket : ForestSpecificScript
 	
 	public override void createBalthazar ()
 	{
-		b = (GameObject)GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Characters/Balthazar"));
+		b = GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Characters/Balthazar"));
 		b.name = "Balthazar";
 		b.transform.position = startpos;
 		b.GetComponent<SpriteRenderer>().color += new Color(0f,0f,0f,1f);

@@ -19,7 +19,7 @@ public class TheStickTomb : ForestSpecificScript
         // The base call does nothing; the hero is built below at the GameLoop respawn point, like
         // in DangerousWoodsScript.
         base.createBalthazar();
-        b = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Characters/Balthazar"));
+        b = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Characters/Balthazar"));
         b.name = "Balthazar";
         Color c = b.GetComponent<SpriteRenderer>().color;
         c.a = 1f;

@@ -30,25 +30,25 @@ public class ArrivalMeadowScript : ForestSpecificScript{
 	{
 		GameObject c = GameObject.Find ("MainCamera");
 		FollowPlayerCamera cameracontrols = c.GetComponent<FollowPlayerCamera> ();
-		float maxpos = 1000000f;
-		float minpos = -1000000f;
+		float minpos = 1000000f;
+		float maxpos = -1000000f;
 		
-		// Each passage narrows the camera range; the names are swapped, so maxpos ends as the
-		// smallest x and minpos as the largest.
+		// Each passage narrows the camera range: minpos ends as the smallest x and maxpos as the
+		// largest.
 		foreach(GameObject g in GameObject.FindGameObjectsWithTag("Passage"))
 		{
-			if(g.transform.position.x < maxpos)
-			{
-				maxpos = g.transform.position.x;
-			}
-			if(g.transform.position.x > minpos)
+			if(g.transform.position.x < minpos)
 			{
 				minpos = g.transform.position.x;
 			}
+			if(g.transform.position.x > maxpos)
+			{
+				maxpos = g.transform.position.x;
+			}
 			// The camera stops 5 units inside the outermost passages. With passages at 0 and 100,
 			// it is clamped to 5..95.
-			cameracontrols.constrainXmax = minpos - 5f;
-			cameracontrols.constrainXmin = maxpos +  5f;
+			cameracontrols.constrainXmax = maxpos - 5f;
+			cameracontrols.constrainXmin = minpos +  5f;
 		}
 
 	}

@@ -39,17 +39,17 @@ class CatBossJump : Effect
 		var b = GameObject.Find ("Balthazar").GetComponent<BalthazarController> ();
 		// Picks the jump target nearest to the ship. With no targets, tr stays null and the marker
 		// loop throws.
-		float maxDistance = 1000000f;
+		float nearestDistance = 1000000f;
 		Vector3 potential = new Vector3 (0, 0, 0);
 		Transform tr = null;
 		foreach (Transform child in parent.transform)
 		{
 
 			float dist = (child.position - b.transform.position).magnitude;
-			if (dist < maxDistance) {
+			if (dist < nearestDistance) {
 				tr = child;
 				potential = child.position;
-				maxDistance = dist;
+				nearestDistance = dist;
 			}
 		}
 		foreach (Transform t in tr) {
@@ -89,28 +89,28 @@ class CatBossJump : Effect
 
 				float g = -Physics2D.gravity.y;
 				float dist_y = 0.0f;
-				float t_up = 0;
+				float t_land = 0;
 				// The initial upward speed sets the apex about 6 units above the target.
-				float g_y = target.y - c.transform.position.y + 6.0f;
+				float v_y = target.y - c.transform.position.y + 6.0f;
 				if (c.transform.position.y > target.y) {
 					dist_y = c.transform.position.y - target.y;
-					// Ballistic landing time: the later root of dist_y = g_y·t - g·t²/2, taken
+					// Ballistic landing time: the later root of dist_y = v_y·t - g·t²/2, taken
 					// with the signed height change. Example: start y=0, target y=0, g=9.81 gives
-					// g_y=6 and t≈1.22 s.
-					t_up = (g_y + Mathf.Sqrt (Mathf.Pow (g_y, 2) + 2 * g * dist_y)) / g;
+					// v_y=6 and t≈1.22 s.
+					t_land = (v_y + Mathf.Sqrt (Mathf.Pow (v_y, 2) + 2 * g * dist_y)) / g;
 				} else {
 					dist_y = target.y - c.transform.position.y;
 					// If the jump reaches too little height the square root goes negative and
 					// gives NaN.
-					t_up = (g_y + Mathf.Sqrt (Mathf.Pow (g_y, 2) - 2 * g * dist_y)) / g;
+					t_land = (v_y + Mathf.Sqrt (Mathf.Pow (v_y, 2) - 2 * g * dist_y)) / g;
 				}
 
-				this.duration = t_up;
+				this.duration = t_land;
 
 
-				// Horizontal speed is constant, so the cat covers dx in exactly t_up seconds.
-				var s_x = -(c.transform.position.x - target.x) / t_up;
-				Vector3 applied = new Vector2 (s_x, g_y);
+				// Horizontal speed is constant, so the cat covers dx in exactly t_land seconds.
+				var s_x = -(c.transform.position.x - target.x) / t_land;
+				Vector3 applied = new Vector2 (s_x, v_y);
 				c.GetComponent<Rigidbody2D> ().velocity = applied;
 				// The collider stays off in flight and is turned back on in onEnd on landing.
 				c.GetComponent<BoxCollider2D> ().enabled = false;

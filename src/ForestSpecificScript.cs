@@ -39,15 +39,15 @@ public class ForestSpecificScript : LevelSpecificScript
         } else if(GameObject.FindGameObjectsWithTag("Player").Length > 1)
 		{
 			// Keeps the last Player whose realOne is false; if none is found, Destroy gets null.
-			GameObject g = null;
+			GameObject duplicate = null;
 			foreach(GameObject p in GameObject.FindGameObjectsWithTag("Player"))
 			{
 				if(!p.GetComponent<BalthazarController>().realOne)
 				{
-					g = p;
+					duplicate = p;
 				}				
 			}	
-			Destroy(g);
+			Destroy(duplicate);
 			
 			// Mobs are linked after the duplicate is destroyed so the one that stays is
 			// registered.

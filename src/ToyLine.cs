@@ -168,12 +168,12 @@ public class ToyLine : Hangable {
         Vector3 bestSolution;
         Vector3 A = transform.position;
         Vector3 B = getTip();
-        float lengthAB = (A - B).sqrMagnitude;
+        float sqrLengthAB = (A - B).sqrMagnitude;
         // A zero-length rope is treated as one point.
-        if(lengthAB == 0)
+        if(sqrLengthAB == 0)
             return B;
         //t represents my scalar in LineTipB - OriginB
-        float t = Mathf.Max(0, Mathf.Min(1, Vector3.Dot(p - A, B - A) / lengthAB));
+        float t = Mathf.Max(0, Mathf.Min(1, Vector3.Dot(p - A, B - A) / sqrLengthAB));
         bestSolution = A + t * (B - A);
         return bestSolution;
 

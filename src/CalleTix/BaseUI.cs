@@ -252,17 +252,17 @@ public GameObject generateText(int width, int height)
         {
 
             RectTransform r = g.GetComponent<RectTransform>();
-            float width = r.sizeDelta.x / 2;
+            float halfWidth = r.sizeDelta.x / 2;
             float scrCoords = r.anchoredPosition.x * 1366;
 
-            float lefttscr = scrCoords - width;
+            float lefttscr = scrCoords - halfWidth;
             if (lefttscr < 0)
             {
                 r.localPosition = r.localPosition - new Vector3(lefttscr, 0, 0);
             }
             else
             {
-                float rightscr = 1366 - (scrCoords + width);
+                float rightscr = 1366 - (scrCoords + halfWidth);
                 if (rightscr < 0)
                 {
                     r.localPosition = r.localPosition + new Vector3(rightscr, 0, 0);

@@ -11,8 +11,8 @@ class AnimateWellDoneMessageEffect : Effect
 	bool displayed = false;
 	public float scale = 3.0f;
 	public bool endDisplay = true;
-	public AnimateWellDoneMessageEffect (float v) {
-		setDuration (v);
+	public AnimateWellDoneMessageEffect (float duration) {
+		setDuration (duration);
 	}
 	public override void onApply()
 	{

@@ -27,16 +27,16 @@ public class ForceIndicator : MonoBehaviour
     }
 
     /// <summary>
-    /// i is the fill ratio, 0..1. The left edge stays fixed: with w = 2 and i = 0.5, after 0.1
+    /// fillRatio is 0..1. The left edge stays fixed: with w = 2 and fillRatio = 0.5, after 0.1
     /// inset w = 1.9 and x = -0.475.
     /// </summary>
-    public void setGaugeMeter(float i)
+    public void setGaugeMeter(float fillRatio)
     {
         float w = fill.GetComponent<SpriteRenderer>().sprite.bounds.size.x;
         w -= 0.1f;
-        float x = -w * 0.5f + (w * i) * 0.5f;
+        float x = -w * 0.5f + (w * fillRatio) * 0.5f;
         fill.transform.localPosition = new Vector3(x, 0, 0);
-        fill.transform.localScale = new Vector3(i, 1, 1);
+        fill.transform.localScale = new Vector3(fillRatio, 1, 1);
     }
 
     internal void enableGauge()

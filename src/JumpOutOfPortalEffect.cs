@@ -1,11 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// No overrides: it only lasts v seconds with the base Effect behaviour.
+/// No overrides: it only lasts the given duration with the base Effect behaviour.
 /// </summary>
 class JumpOutOfPortalEffect : Effect {
-    public JumpOutOfPortalEffect(float v)
+    public JumpOutOfPortalEffect(float duration)
     {
-        duration = v;
+        this.duration = duration;
     }
 }

@@ -5,10 +5,10 @@ public class LookAtObjectEffect : Effect
     GameObject lookat;
     public BalthazarController b;
     FollowPlayerCamera c;
-    public LookAtObjectEffect(float v, GameObject gameObject) : base()
+    public LookAtObjectEffect(float duration, GameObject target) : base()
     {
-        duration = v;
-        lookat = gameObject;
+        this.duration = duration;
+        lookat = target;
     }
     /// <summary>
     /// b comes from m here, so m must be set before apply; the player stays frozen while the camera

@@ -125,14 +125,14 @@ public class MovingPlatform : MonoBehaviour {
 	/// Objects with a disabled BoxCollider2D are collected and dropped after the loop, since a list
 	/// cannot be changed while it is enumerated.
 	/// </summary>
-	void moveObjects(Vector3 vector3) {
+	void moveObjects(Vector3 offset) {
 		List<GameObject> removals = new List<GameObject>();
 
 		foreach(GameObject g in objectsOnPlatform) {
 			if(g != null) {
 				// Every carried object is expected to have a BoxCollider2D.
 				if(g.GetComponent<BoxCollider2D>().enabled == true) {
-					g.transform.position += vector3;
+					g.transform.position += offset;
 				}
 				else {
 					removals.Add(g);

@@ -69,14 +69,14 @@ public class Scare : SmartsObject
         b.disableScareParticleSystem();
     }
 
-    public virtual void scareBalthazar(float v){
+    public virtual void scareBalthazar(float distance){
     }
     /// <summary>
     /// Drains a fixed amount per physics step regardless of distance, and clamps smarts at 0.
     /// </summary>
     public virtual void drainSmarts(float distance){
         
-        if(((b.smarts - smartsDrainRate)) > 0){
+        if(b.smarts - smartsDrainRate > 0){
             b.smarts -= smartsDrainRate;
         }else{
             b.smarts = 0;

@@ -11,11 +11,11 @@ class ThoughtFloatingTextEvent : Effect
     GameObject t;
     public Color tc;
     float lastletters;
-    public ThoughtFloatingTextEvent(string v1, float duration, float delay, Color tc, bool higher=false)
+    public ThoughtFloatingTextEvent(string thought, float duration, float delay, Color tc, bool higher=false)
     {
         description = "thought";
         this.higher = higher;
-        this.thought = v1;
+        this.thought = thought;
         this.delay = delay;
         // The total span includes the delay; startDuration is set to match.
         this.duration = delay + duration;

@@ -64,7 +64,7 @@ public class BalthazarDiedEffect : Effect
 			var p = r.gameObject.transform.localPosition;
 			// z = 0.5 + 1000·elapsed/startDuration, which moves the sprite from 0.5 to about
 			// 1000.5 over the one-second effect.
-			p.z = 0.5f - (this.elapsed / (this.startDuration) * 2) * -500f;
+			p.z = 0.5f + this.elapsed / this.startDuration * 1000f;
 			r.gameObject.transform.localPosition = p;
 		} else {
 			var c = r.color;

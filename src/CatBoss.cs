@@ -186,7 +186,7 @@ public class CatBoss : Enemy
             a.Play("Wounded");
         }
 
-        else if (health == 1f)
+        else if (health == 1)
         {
             health = health - 1;
             a.Play("Wounded");
@@ -199,7 +199,7 @@ public class CatBoss : Enemy
             applyEffect(new CatBossJump(3f, 1.5f, true));
             catLimit *= 2f;
         }
-        else if (health == 0f)
+        else if (health == 0)
         {
             foreach (Effect ef in activeEffects) ef.onEnd();
             fightInitialized = false;
@@ -290,7 +290,7 @@ public class CatBoss : Enemy
                 reactionTime = 3f;
             }
 
-            else if (health > 0f)
+            else if (health > 0)
             {
                 DestroyPlatform();
                 reactionTime = 2f;
@@ -312,7 +312,7 @@ public class CatBoss : Enemy
 
         else if (rn > 0f)
         {
-            if (health > 0f)
+            if (health > 0)
             {
                 DestroyPlatform();
                 reactionTime = 2f;

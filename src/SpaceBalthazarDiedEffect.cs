@@ -50,7 +50,7 @@ public class SpaceBalthazarDiedEffect : Effect
             }
             Vector3 v = r.gameObject.transform.localPosition;
             // z is 0.5 plus 1000 times the elapsed fraction, so 500.5 at half time.
-            v.z = 0.5f - (elapsed / startDuration) * 2 * -500;
+            v.z = 0.5f + (elapsed / startDuration) * 1000;
             r.gameObject.transform.localPosition = v;
         }
         else

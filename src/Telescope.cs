@@ -94,21 +94,21 @@ public class Telescope : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Flips sceneNumber between 0 and 1. With two views, either direction of v gives the same
-	/// result, and any other sceneNumber leaves the view unchanged.
+	/// Flips sceneNumber between FRISBEE and ROCKET. With two views, either direction gives
+	/// the same result, and any other sceneNumber leaves the view unchanged.
 	/// </summary>
-	void toggleTelescopeView(float v){
+	void toggleTelescopeView(float direction){
 
-		if(sceneNumber == 0){
-			sceneNumber = 1;
-		} else if(sceneNumber == 1){
-			sceneNumber = 0;
+		if(sceneNumber == FRISBEE){
+			sceneNumber = ROCKET;
+		} else if(sceneNumber == ROCKET){
+			sceneNumber = FRISBEE;
 		}
 
-		if(sceneNumber == 0){
+		if(sceneNumber == FRISBEE){
 			c.objectToFollow = GameObject.Find ("SpaceFrisbee");
 			c.teleport ();
-		} if (sceneNumber == 1) {
+		} if (sceneNumber == ROCKET) {
 			c.objectToFollow = GameObject.Find("SpaceRocket");
 			c.teleport();
 		}

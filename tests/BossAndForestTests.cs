@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 14, 15, 17-21: the boss, the fridge portal and the forest levels.</summary>
+/// <summary>The boss, the fridge portal and the forest levels.</summary>
 public class BossAndForestTests : System.IDisposable
 {
     // The boss fight pees on its hydrant, which saves the game.
@@ -79,7 +79,7 @@ public class BossAndForestTests : System.IDisposable
     }
 
     [Fact]
-    public void Job14_Boss()
+    public void BossFight()
     {
         // From the arena's ball hiding place he takes a ball and walks into the initializer.
         Play.Start("House");
@@ -149,7 +149,7 @@ public class BossAndForestTests : System.IDisposable
     }
 
     [Fact]
-    public void Job15_FridgePortal()
+    public void FridgePortal()
     {
         // The House started from a saved game, as the menu's continue does.
         Play.Start("House");
@@ -178,7 +178,7 @@ public class BossAndForestTests : System.IDisposable
     }
 
     [Fact]
-    public void Job17_Passages()
+    public void Passages()
     {
         // ArrivalMeadow makes him from the prefab and its exit portal throws him out.
         Play.Start("ArrivalMeadow");
@@ -234,7 +234,7 @@ public class BossAndForestTests : System.IDisposable
     }
 
     [Fact]
-    public void Job18_StagAndMineCutscenes()
+    public void StagAndMineCutscenes()
     {
         Play.Start("ArrivalMeadow");
         Play.Hold(150);
@@ -256,7 +256,7 @@ public class BossAndForestTests : System.IDisposable
     }
 
     [Fact]
-    public void Job19_Ticks()
+    public void Ticks()
     {
         Play.Start("DangerousWoods");
         var b = Play.B;
@@ -275,7 +275,7 @@ public class BossAndForestTests : System.IDisposable
     }
 
     [Fact]
-    public void Job20_StickAndPlates()
+    public void StickAndPlates()
     {
         Play.Start("TheStickTomb");
         var b = Play.B;
@@ -324,7 +324,7 @@ public class BossAndForestTests : System.IDisposable
     }
 
     [Fact]
-    public void Job21_LabyrinthEntrances()
+    public void LabyrinthEntrances()
     {
         Play.Start("SequoiaOfDreams");
         Play.Hold(90);

@@ -18,7 +18,7 @@ public class DeviceTests
     }
 
     [Fact]
-    public void Job08_Platforms()
+    public void Platforms()
     {
         Play.Start("House");
         // moving platform carries him
@@ -90,7 +90,7 @@ public class DeviceTests
     }
 
     [Fact]
-    public void Job09_ToyRope()
+    public void ToyRope()
     {
         Play.Start("House");
         var rope = F("ToyRope").GetComponent<ToyLine>();
@@ -141,7 +141,7 @@ public class DeviceTests
     }
 
     [Fact]
-    public void Job10_Smarts()
+    public void Smarts()
     {
         Play.Start("House");
         var tex = F("Filler").GetComponent<SpriteRenderer>().sprite.texture;
@@ -180,7 +180,7 @@ public class DeviceTests
     }
 
     [Fact]
-    public void Job11_HazardsAndPoison()
+    public void HazardsAndPoison()
     {
         Play.Start("House");
         // walking into the chocolate block kills him
@@ -208,7 +208,7 @@ public class DeviceTests
     }
 
     [Fact]
-    public void Job12_Enemies()
+    public void Enemies()
     {
         Play.Start("DangerousWoods");
         var boar = F("Boar").GetComponent<Boar>();
@@ -250,7 +250,7 @@ public class DeviceTests
     }
 
     [Fact]
-    public void Job13_Ball()
+    public void Ball()
     {
         Play.Start("House");
         var old = F("ToyBall");
@@ -288,7 +288,7 @@ public class DeviceTests
     }
 
     [Fact]
-    public void Job16_SmallDevices()
+    public void SmallDevices()
     {
         Play.Start("House");
         var help = F("HelpText").GetComponent<Text>();

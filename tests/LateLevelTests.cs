@@ -9,7 +9,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 22-30: the late forest levels, space and the designer's tools.</summary>
+/// <summary>The late forest levels, space and the designer's tools.</summary>
 public class LateLevelTests
 {
     static SpaceBalthazar SB => Play.Find("SpaceBalthazar").GetComponent<SpaceBalthazar>();
